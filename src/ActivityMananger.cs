@@ -329,7 +329,7 @@ public class ActivityMananger : MonoBehaviour
                 updateActivityTime();
             // TotalHours counts whole days in the hours figure, so a 2-day-3-hour remainder shows
             // as 51 hours.
-            t_time.text = activityTime.TotalHours.ToString("00") + "小时" + activityTime.Minutes.ToString("00") + "分钟";
+            t_time.text = ((int)activityTime.TotalHours).ToString("00") + "小时" + activityTime.Minutes.ToString("00") + "分钟";
             yield return new WaitForSeconds(1);
         }
     }

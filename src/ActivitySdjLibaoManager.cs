@@ -126,6 +126,6 @@ public class ActivitySdjLibaoManager : MonoBehaviour
 
     private void updateTime()
     {
-        t_time.text = "剩余时间：" + ActivityMananger.activityLibaoEndTime.TotalHours.ToString("00") + ":" + ActivityMananger.activityLibaoEndTime.Minutes.ToString("00") + ":" + ActivityMananger.activityLibaoEndTime.Seconds.ToString("00");
+        t_time.text = "剩余时间：" + ((int)ActivityMananger.activityLibaoEndTime.TotalHours).ToString("00") + ":" + ActivityMananger.activityLibaoEndTime.Minutes.ToString("00") + ":" + ActivityMananger.activityLibaoEndTime.Seconds.ToString("00");
     }
 }

@@ -224,6 +224,6 @@ public class ActivitySignManager : MonoBehaviour
     {
         // Shows the time left for the whole event, fed by the challenge countdown's
         // activityEndTime.
-        t_time.text = ActivityMananger.activityEndTime.TotalHours.ToString("00") + "小时" + ActivityMananger.activityEndTime.Minutes.ToString("00") + "分钟";
+        t_time.text = ((int)ActivityMananger.activityEndTime.TotalHours).ToString("00") + "小时" + ActivityMananger.activityEndTime.Minutes.ToString("00") + "分钟";
     }
 }

@@ -1,0 +1,7 @@
+/// <summary>
+/// One shop's levels.
+/// </summary>
+public class ShopLevelData
+{
+    public int[] levelIndex;
+}
