@@ -16,8 +16,8 @@ namespace UnityEngine
         internal static List<MonoBehaviour> unstarted = new List<MonoBehaviour>();
         internal static bool loading;
         internal const BindingFlags methods = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
-        public static int frameCount;
-        public static double time;
+        internal static int frameCount;
+        internal static double time;
 
         public static int fps => Application.targetFrameRate > 0 ? Application.targetFrameRate : 60;
 
