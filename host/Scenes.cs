@@ -124,8 +124,8 @@ public static class Scenes
         chongci.p_chongci = obj("p_chongci", chongci, false);
 
         var check = add<ActivitySignManager>("ActivitySignManager");
-        check.img_backList = new Image[19];
-        for (int i = 0; i < 19; i++)
+        check.img_backList = new Image[18];
+        for (int i = 0; i < 18; i++)
         {
             GameObject slot = obj("slot" + (i + 1), check);
             slot.transform.localPosition = new Vector3(i, 0, 0);

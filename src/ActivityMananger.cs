@@ -137,6 +137,8 @@ public class ActivityMananger : MonoBehaviour
         progress_chapter = PlayerPrefs.GetInt(prefs_progress_chapter, 0);
         progress_level = PlayerPrefs.GetInt(prefs_progress_level, 0);
 
+        // Defaults to six unclaimed slots when nothing has been saved yet.
+        awardeState = JsonMapper.ToObject<int[]>(PlayerPrefs.GetString(prefs_awardeState, JsonMapper.ToJson(new int[6] { 0,0,0,0,0,0})));
         // Set open first; setActivityDate resets it to 0 when the clock is outside every window.
         isOpenActivity = 1;
         setActivityDate();
@@ -145,8 +147,6 @@ public class ActivityMananger : MonoBehaviour
             isAutoShowActivityPanel = true;
             isAutoShowActivityLibaoPanel = true;
         }
-        // Defaults to six unclaimed slots when nothing has been saved yet.
-        awardeState = JsonMapper.ToObject<int[]>(PlayerPrefs.GetString(prefs_awardeState, JsonMapper.ToJson(new int[6] { 0,0,0,0,0,0})));
         b_start_debug.SetActive(FrameworkInit.instance.isDebug);
     }
 
@@ -487,7 +487,7 @@ public class ActivityMananger : MonoBehaviour
         // Marked as claimed before granting, and saved below, so the button cannot grant twice.
         setAwardeState(2);
         // Rewards are read by chapter, not by day index; each entry is passed on as {type, value,
-        // count}, while value is what gets added to the player.
+        // count}, and count is what gets added to the player.
         int[][] getRes = new int[rewardsType[progress_chapter].Length][];
         for (int i = 0; i < rewardsType[progress_chapter].Length; i++)
         {
@@ -498,19 +498,19 @@ public class ActivityMananger : MonoBehaviour
             switch (rewardsType[progress_chapter][i])
             {
                 case 0:
-                    GameBean.addPlayerGolds(rewardsValue[progress_chapter][i], false);
+                    GameBean.addPlayerGolds(rewardsNum[progress_chapter][i], false);
                     break;
                 case 1:
-                    GameBean.addPlayerGems(rewardsValue[progress_chapter][i], false);
+                    GameBean.addPlayerGems(rewardsNum[progress_chapter][i], false);
                     break;
                 case 2:
-                    GameBean.playerProp[0] += rewardsValue[progress_chapter][i];
+                    GameBean.playerProp[0] += rewardsNum[progress_chapter][i];
                     break;
                 case 3:
-                    GameBean.playerProp[1] += rewardsValue[progress_chapter][i];
+                    GameBean.playerProp[1] += rewardsNum[progress_chapter][i];
                     break;
                 case 4:
-                    GameBean.playerProp[2] += rewardsValue[progress_chapter][i];
+                    GameBean.playerProp[2] += rewardsNum[progress_chapter][i];
                     break;
             }
         }

@@ -96,7 +96,7 @@ public class ActivitySignManager : MonoBehaviour
             }
         }
 
-        if (isSignToDay == 1 || signDay == 5 || signDay == 11 || signDay == 17)
+        if (isSignToDay == 1 || signDay == 5 || signDay == 11 || signDay >= 17)
         {
             eff_daiqiandao.SetActive(false);
         }
@@ -105,8 +105,9 @@ public class ActivitySignManager : MonoBehaviour
             eff_daiqiandao.SetActive(true);
             eff_daiqiandao.transform.position = img_backList[signDay].transform.parent.position;
         }
-        // Indexes img_backList[signDay]; at signDay 18 this needs a nineteenth entry in the list.
-        trans_arrow.position = img_backList[signDay].transform.parent.position;
+        // After the last slot is claimed there is no slot for the hidden arrow to point at.
+        if (signDay <= 17)
+            trans_arrow.position = img_backList[signDay].transform.parent.position;
     }
 
     public void getAwarde()

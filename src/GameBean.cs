@@ -33,7 +33,7 @@ public class GameBean : MonoBehaviour {
                 case DayOfWeek.Tuesday:
                     if (DateTime.Now.Hour >= 10)
                     {
-                        if (DateTime.Now.Hour <= 22)
+                        if (DateTime.Now.Hour < 22)
                         {
                             showTehuiLibaoState = 1;
                             // The deadline rounds up to the next hour, then reaches 22:00; for
@@ -63,7 +63,7 @@ public class GameBean : MonoBehaviour {
                     {
                         if (DateTime.Now.Hour >= 0)
                         {
-                            if (DateTime.Now.Hour <= 22)
+                            if (DateTime.Now.Hour < 22)
                             {
                                 showTehuiLibaoState = 1;
                                 tehuiLibaoTime = DateTime.Now.AddHours(21 - DateTime.Now.Hour);

@@ -90,8 +90,8 @@ public class ProgressTests
     {
         DateTime now = DateTime.Now;
         Game.start(null, null, "shopBeans", tenPassed);
-        bool open = now.DayOfWeek == DayOfWeek.Tuesday && now.Hour >= 10 && now.Hour <= 22
-            || now.DayOfWeek == DayOfWeek.Saturday && now.Hour >= 10 || now.DayOfWeek == DayOfWeek.Sunday && now.Hour <= 22;
+        bool open = now.DayOfWeek == DayOfWeek.Tuesday && now.Hour >= 10 && now.Hour < 22
+            || now.DayOfWeek == DayOfWeek.Saturday && now.Hour >= 10 || now.DayOfWeek == DayOfWeek.Sunday && now.Hour < 22;
         Assert.Equal(open ? 1 : 0, GameBean.showTehuiLibaoState);
         if (open)
             Assert.Equal(now.Date.AddDays(now.DayOfWeek == DayOfWeek.Saturday ? 1 : 0).AddHours(22),
