@@ -127,8 +127,7 @@ public class ActivityMananger : MonoBehaviour
             Debug.LogError("ta_activityGameBean.text为Null!!!");
             return;
         }
-        string text = ta_activityGameBean.text;
-        activity_shopBean = JsonMapper.ToObject<ShopBean[]>(text);
+        activity_shopBean = JsonMapper.ToObject<ShopBean[]>(ta_activityGameBean.text);
         for (int i = 0; i < activity_shopBean.Length; i++)
         {
             activity_shopBean[i].setData();
@@ -349,8 +348,6 @@ public class ActivityMananger : MonoBehaviour
     public void showActivity()
     {
         MusicControl.instance.playSound(MusicControl.soundName.ui_click);
-        // A level's row in the level table is chapter*5+level, since each shop has five levels.
-        int key = progress_chapter * 5 + progress_level;
         p_activity.SetActive(true);
         t_shopName.text = shopName.Replace("x", GameData.shopDataList[progress_chapter].name[0]);
         i_arrow.gameObject.SetActive(false);
@@ -418,6 +415,7 @@ public class ActivityMananger : MonoBehaviour
     public void showActivityLevelInfor()
     {
         isPlayActivityMode = true;
+        // A level's row in the level table is chapter*5+level, since each shop has five levels.
         int key = progress_chapter * 5 + progress_level;
         string str = t_levelName.GetComponent<MyTextLanguageExtension>().getStr();
         t_levelName.text = str.Replace("x", (progress_level + 1) + "");
