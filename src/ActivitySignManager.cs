@@ -178,8 +178,6 @@ public class ActivitySignManager : MonoBehaviour
         signTime = FrameworkInit.nowTime;
         updateState();
         GameBean.savePlayerData();
-        GameBean.savePlayerData();
-        saveSignData();
         saveSignData();
     }
 
