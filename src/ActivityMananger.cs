@@ -513,7 +513,7 @@ public class ActivityMananger : MonoBehaviour
             }
         }
 
-        GetResControl.instance.setDate(getRes);
+        GetResControl.instance.setData(getRes);
 
         b_start.SetActive(false);
         b_getAwarde.SetActive(false);

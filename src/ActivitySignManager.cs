@@ -170,7 +170,7 @@ public class ActivitySignManager : MonoBehaviour
         // Reward entry in the {type, value, count} form; type 1 is gems, matching addPlayerGems
         // above.
         int[][] getRes = new int[][] { new int[3] { 1, getNum, getNum } };
-        GetResControl.instance.setDate(getRes);
+        GetResControl.instance.setData(getRes);
 
         isSignToDay = 1;
         signDay++;

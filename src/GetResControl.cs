@@ -20,7 +20,7 @@ public class GetResControl : MonoBehaviour
     /// <summary>
     /// res: one {type, value, count} entry per reward; type 0 gold, 1 gems, 2 to 4 the three props.
     /// </summary>
-    public void setDate(int[][] res)
+    public void setData(int[][] res)
     {
         string str = "";
         for (int i = 0; i < res.Length; i++)

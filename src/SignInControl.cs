@@ -33,6 +33,6 @@ public class SignInControl : MonoBehaviour
         {
             GameBean.addPlayerGems(num);
         }
-        GetResControl.instance.setDate(new int[][] { new int[] { type, num, num } });
+        GetResControl.instance.setData(new int[][] { new int[] { type, num, num } });
     }
 }
